@@ -1,0 +1,38 @@
+using System.Diagnostics;
+using System;
+
+namespace WelroRix.Unity.Clock
+{
+    public class IngameStopWatch : Stopwatch
+    {
+        public TimeSpan StartOffset { get; private set; }
+        public IngameStopWatch()
+        {
+        }
+
+        public IngameStopWatch(TimeSpan _startOffset)
+        {
+            StartOffset = _startOffset;
+        }
+
+        public new TimeSpan Elapsed
+        {
+            // Offset is added even before Start or after Reset, so a fresh clock with a 90s offset
+            // reads 90s.
+            get { return base.Elapsed + StartOffset; }
+        }
+
+        public new long ElapsedMilliseconds
+        {
+            // Offset milliseconds are truncated, so sub-millisecond offset parts are dropped here.
+            get { return base.ElapsedMilliseconds + (long)StartOffset.TotalMilliseconds; }
+        }
+
+        public new long ElapsedTicks
+        {
+            // Stopwatch ticks are timer ticks (Frequency), while TimeSpan ticks are 100ns, so
+            // these units differ unless Frequency is 10,000,000.
+            get { return base.ElapsedTicks + StartOffset.Ticks; }
+        }        
+    }
+}

@@ -1,0 +1,9 @@
+namespace WelroRix.Unity
+{
+	/// <summary>
+	/// Initializer for the PersistentManagers
+	/// </summary>
+	public class PersistentManagersInitializer : OrderedInitializer<PersistentManagersInitializer>
+	{
+	}
+}
