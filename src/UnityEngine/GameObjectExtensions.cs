@@ -11,14 +11,17 @@ namespace UnityEngine
 	{
 		public static void SetIcon(this GameObject gameObject, IconManager.LabelIcon labelIcon)
 		{
+			IconManager.SetIcon(gameObject, labelIcon);
 		}
 
 		public static void SetIcon(this GameObject gameObject, IconManager.ShapeIcon shapeIcon)
 		{
+			IconManager.SetIcon(gameObject, shapeIcon);
 		}
 
 		public static void RemoveIcon(this GameObject gameObject)
 		{
+			IconManager.RemoveIcon(gameObject);
 		}
 	}
 }
