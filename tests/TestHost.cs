@@ -1,0 +1,48 @@
+// The host's part for the tests: builds objects as scene data would and captures the console log.
+using System;
+using System.IO;
+using UnityEngine;
+using WelroRix.Unity;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace WelroRix.Tests
+{
+	internal static class TestHost
+	{
+		/// <summary>
+		/// Adds T to a new inactive GameObject, sets its serialized fields, then activates it, so
+		/// Awake runs as when a scene loads.
+		/// </summary>
+		public static T Create<T>(params (string, object)[] _arFields) where T : Component
+		{
+			GameObject gameObject = new GameObject(typeof(T).Name);
+			gameObject.SetActive(false);
+			T component = gameObject.AddComponent<T>();
+			foreach ((string strField, object value) in _arFields)
+			{
+				typeof(T).GetFieldWithBaseTypes(strField).SetValue(component, value);
+			}
+			gameObject.SetActive(true);
+			return component;
+		}
+
+		/// <summary>Runs the action and returns what it wrote to the console.</summary>
+		public static string strCaptureLog(Action _action)
+		{
+			TextWriter previous = Console.Out;
+			StringWriter writer = new StringWriter();
+			Console.SetOut(writer);
+			try
+			{
+				_action();
+			}
+			finally
+			{
+				Console.SetOut(previous);
+			}
+			return writer.ToString();
+		}
+	}
+}
