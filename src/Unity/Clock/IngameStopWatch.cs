@@ -30,9 +30,9 @@ namespace WelroRix.Unity.Clock
 
         public new long ElapsedTicks
         {
-            // Stopwatch ticks are timer ticks (Frequency), while TimeSpan ticks are 100ns, so
-            // these units differ unless Frequency is 10,000,000.
-            get { return base.ElapsedTicks + StartOffset.Ticks; }
+            // Stopwatch ticks are timer ticks (Frequency a second), while TimeSpan ticks are
+            // 100ns, so the offset is converted into timer ticks before it is added.
+            get { return base.ElapsedTicks + (long)(StartOffset.Ticks * ((double)Frequency / TimeSpan.TicksPerSecond)); }
         }        
     }
 }
