@@ -28,6 +28,12 @@ namespace WelroRix.Tests
 			return component;
 		}
 
+		/// <summary>Equal within a ten-thousandth in each axis.</summary>
+		public static void AssertNear(Vector3 _v3Expected, Vector3 _v3Actual)
+		{
+			Assert.True((_v3Expected - _v3Actual).magnitude < 1E-4f, $"Expected {_v3Expected}, got {_v3Actual}");
+		}
+
 		/// <summary>Runs the action and returns what it wrote to the console.</summary>
 		public static string strCaptureLog(Action _action)
 		{

@@ -59,7 +59,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Copies the original's GameObject with its children and its components' field values into
+		/// Copies the original's GameObject with its children and its components' serialized field values into
 		/// the active scene, at the given pose, named "name(Clone)"; Awake runs on the copy.
 		/// </summary>
 		public static T Instantiate<T>(T _original, Vector3 _v3Position, Quaternion _qRotation) where T : Object
@@ -167,6 +167,11 @@ namespace UnityEngine
 			base.DestroyNow();
 		}
 
+		/// <summary>Public fields not marked NonSerialized, and those marked SerializeField or OdinSerialize.</summary>
+		private static bool bSerialized(FieldInfo _field) => !_field.IsInitOnly &&
+			(_field.IsPublic && !_field.IsDefined(typeof(NonSerializedAttribute)) || _field.IsDefined(typeof(SerializeField)) || _field.IsDefined(typeof(Sirenix.Serialization.OdinSerializeAttribute)));
+
+		/// <summary>A copy with its children and its components' serialized field values, inactive until the caller activates it.</summary>
 		internal static GameObject Clone(GameObject _original, Transform _parent)
 		{
 			GameObject copy = new GameObject(_original.name, _original.transform is RectTransform ? new[] { typeof(RectTransform) } : Type.EmptyTypes);
@@ -182,7 +187,7 @@ namespace UnityEngine
 				Component componentCopy = copy.AddComponent(component.GetType());
 				for (Type type = component.GetType(); type != typeof(Component) && type != typeof(Behaviour); type = type.BaseType)
 				{
-					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(bSerialized))
 					{
 						field.SetValue(componentCopy, field.GetValue(component));
 					}
