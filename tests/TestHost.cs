@@ -34,6 +34,15 @@ namespace WelroRix.Tests
 			Assert.True((_v3Expected - _v3Actual).magnitude < 1E-4f, $"Expected {_v3Expected}, got {_v3Actual}");
 		}
 
+		public static void AssertNear(Vector3[] _arExpected, Vector3[] _arActual)
+		{
+			Assert.Equal(_arExpected.Length, _arActual.Length);
+			for (int i = 0; i < _arExpected.Length; i++)
+			{
+				AssertNear(_arExpected[i], _arActual[i]);
+			}
+		}
+
 		/// <summary>Runs the action and returns what it wrote to the console.</summary>
 		public static string strCaptureLog(Action _action)
 		{

@@ -236,7 +236,6 @@ namespace UnityEngine
 		public float xMax => x + width;
 		public float yMax => y + height;
 		public Vector2 min => new Vector2(xMin, yMin);
-		public Vector2 max => new Vector2(xMax, yMax);
 		public Vector2 size => new Vector2(width, height);
 	}
 

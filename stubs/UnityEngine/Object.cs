@@ -88,8 +88,6 @@ namespace UnityEngine
 
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
-
 		/// <summary>
 		/// A new root object in the active scene; RectTransform among the types makes its transform a RectTransform.
 		/// </summary>
@@ -209,7 +207,6 @@ namespace UnityEngine
 		public GameObject gameObject => m_gameObject;
 		public Transform transform => m_gameObject.transform;
 		public override string name { get => m_gameObject.name; set => m_gameObject.name = value; }
-		public string tag => m_gameObject.tag;
 
 		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
 
