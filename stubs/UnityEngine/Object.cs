@@ -131,6 +131,15 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>Sends the message to each of this object's components that has woken.</summary>
+		internal void SendMessageToComponents(string _strMessage)
+		{
+			foreach (Component component in m_liComponents.ToArray().Where((Component c) => c.m_bAwoken))
+			{
+				PlayerLoop.SendMessage(component, _strMessage);
+			}
+		}
+
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
 		/// <summary>Awake and OnEnable run at once when the object is active in the hierarchy, else on activation.</summary>

@@ -117,10 +117,7 @@ namespace UnityEngine
 			isPlaying = false;
 			if (m_eStopAction == ParticleSystemStopAction.Callback)
 			{
-				foreach (Component component in gameObject.m_liComponents.ToArray().Where((Component c) => c.m_bAwoken))
-				{
-					PlayerLoop.SendMessage(component, "OnParticleSystemStopped");
-				}
+				gameObject.SendMessageToComponents("OnParticleSystemStopped");
 			}
 		}
 	}

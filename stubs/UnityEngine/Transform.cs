@@ -177,13 +177,7 @@ namespace UnityEngine
 			_change();
 			if (m_gameObject != null && rect.size != v2SizeBefore)
 			{
-				foreach (Component component in m_gameObject.m_liComponents.ToArray())
-				{
-					if (component.m_bAwoken)
-					{
-						PlayerLoop.SendMessage(component, "OnRectTransformDimensionsChange");
-					}
-				}
+				m_gameObject.SendMessageToComponents("OnRectTransformDimensionsChange");
 			}
 		}
 	}
