@@ -56,27 +56,34 @@ namespace UnityEngine
 		/// <summary>The behaviours that exist when a step starts, each taken while it is live.</summary>
 		private static IEnumerable<Behaviour> liLiveBehaviours() => s_liComponents.OfType<Behaviour>().ToArray().Where((Behaviour b) => b.bLive);
 
+		/// <summary>The message method found for each class and message name, or null.</summary>
+		private static readonly Dictionary<(Type, string), MethodInfo> s_dictMessageMethods = new Dictionary<(Type, string), MethodInfo>();
+
 		/// <summary>
 		/// Calls the message method of that name declared on the target's class or the nearest base
 		/// class, public or not; an exception it throws is logged, as the engine does.
 		/// </summary>
 		internal static void SendMessage(object _target, string _strMessage)
 		{
-			for (Type type = _target.GetType(); type != null; type = type.BaseType)
+			if (!s_dictMessageMethods.TryGetValue((_target.GetType(), _strMessage), out MethodInfo method))
 			{
-				MethodInfo method = type.GetMethod(_strMessage, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-				if (method != null)
+				for (Type type = _target.GetType(); type != null && method == null; type = type.BaseType)
 				{
-					try
-					{
-						method.Invoke(_target, null);
-					}
-					catch (TargetInvocationException exception)
-					{
-						Debug.LogException(exception.InnerException, _target as Object);
-					}
-					return;
+					method = type.GetMethod(_strMessage, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
 				}
+				s_dictMessageMethods[(_target.GetType(), _strMessage)] = method;
+			}
+			if (method == null)
+			{
+				return;
+			}
+			try
+			{
+				method.Invoke(_target, null);
+			}
+			catch (TargetInvocationException exception)
+			{
+				Debug.LogException(exception.InnerException, _target as Object);
 			}
 		}
 	}
