@@ -34,7 +34,7 @@ namespace WelroRix.Tests
 			ParticleSystem system = goSystem.GetComponent<ParticleSystem>();
 			goSystem.SetActive(false);
 			ParticleSystemStoppedCallbackReceiver receiver = goSystem.AddComponent<ParticleSystemStoppedCallbackReceiver>();
-			typeof(ParticleSystemStoppedCallbackReceiver).GetFieldWithBaseTypes("m_particleSystem").SetValue(receiver, system);
+			TestHost.SetFields(receiver, ("m_particleSystem", system));
 			goSystem.SetActive(true);
 			Assert.Equal(ParticleSystemStopAction.Callback, system.main.stopAction);
 
@@ -54,7 +54,7 @@ namespace WelroRix.Tests
 		public void StateMachineBehaviour_ExecutesOnTheFlaggedStateEvents(int _iStateEvent, int _iOnEnter, int _iOnExit)
 		{
 			RecordingState state = ScriptableObject.CreateInstance<RecordingState>();
-			typeof(RecordingState).GetFieldWithBaseTypes("m_eStateEvent").SetValue(state, (RecordingState.StateEvent)_iStateEvent);
+			TestHost.SetFields(state, ("m_eStateEvent", (RecordingState.StateEvent)_iStateEvent));
 			List<string> liLog = new List<string>();
 			state.Initialize(liLog);
 			Animator animator = new GameObject("Animated").AddComponent<Animator>();
@@ -70,7 +70,7 @@ namespace WelroRix.Tests
 		private static TVariable variableLoaded<TVariable>(object _defaultValue) where TVariable : ScriptableObject
 		{
 			TVariable variable = ScriptableObject.CreateInstance<TVariable>();
-			typeof(TVariable).GetFieldWithBaseTypes("DefaultValue").SetValue(variable, _defaultValue);
+			TestHost.SetFields(variable, ("DefaultValue", _defaultValue));
 			typeof(TVariable).GetMethodWithBaseTypes("OnEnable").Invoke(variable, null);
 			return variable;
 		}
@@ -79,10 +79,9 @@ namespace WelroRix.Tests
 			where TReference : VariableReferenceBase<TValue, TVariable>, new() where TVariable : VariableBase_SO<TValue>
 		{
 			TReference reference = new TReference();
-			typeof(TReference).GetFieldWithBaseTypes("m_constantValue").SetValue(reference, _constant);
+			TestHost.SetFields(reference, ("m_constantValue", _constant));
 			Assert.Equal(_constant, reference.Value);
-			typeof(TReference).GetFieldWithBaseTypes("m_bUseConstant").SetValue(reference, false);
-			typeof(TReference).GetFieldWithBaseTypes("m_variable").SetValue(reference, variableLoaded<TVariable>(_assetValue));
+			TestHost.SetFields(reference, ("m_bUseConstant", false), ("m_variable", variableLoaded<TVariable>(_assetValue)));
 			Assert.Equal(_assetValue, (TValue)reference);
 		}
 

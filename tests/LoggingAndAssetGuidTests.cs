@@ -43,7 +43,7 @@ namespace WelroRix.Tests
 		public void AssetGuidReference_EqualsProvidersByOrdinalGuid()
 		{
 			AssetGuidProviderReference<GuidAsset> reference = new AssetGuidProviderReference<GuidAsset>();
-			typeof(AssetGuidProviderReference<GuidAsset>).GetFieldWithBaseTypes("m_strGuid").SetValue(reference, "ab12");
+			TestHost.SetFields(reference, ("m_strGuid", "ab12"));
 			GuidAsset asset = ScriptableObject.CreateInstance<GuidAsset>();
 			asset.strGuid = "ab12";
 

@@ -8,14 +8,6 @@ namespace WelroRix.Tests
 {
 	public class PhysicsAndColliderTests
 	{
-		private static void SetFields(object _target, params (string, object)[] _arFields)
-		{
-			foreach ((string strField, object value) in _arFields)
-			{
-				_target.GetType().GetFieldWithBaseTypes(strField).SetValue(_target, value);
-			}
-		}
-
 		[Fact]
 		public void CustomEnableCollider_MovesToIgnoreRaycastAndBack_KeepingTheSavedLayer()
 		{
@@ -40,10 +32,10 @@ namespace WelroRix.Tests
 			BoxCollider box = Assert.IsType<BoxCollider>(generic.Collider);
 			Assert.Equal((Vector3.up, new Vector3(1f, 2f, 3f), true), (box.center, box.size, box.isTrigger));
 
-			SetFields(generic, ("m_eColliderType", GenericCollider.ColliderType.Sphere), ("m_fSphereRadius", 2f), ("m_bIsTrigger", false));
+			TestHost.SetFields(generic, ("m_eColliderType", GenericCollider.ColliderType.Sphere), ("m_fSphereRadius", 2f), ("m_bIsTrigger", false));
 			SphereCollider sphere = Assert.IsType<SphereCollider>(generic.GenerateCollider());
 			Assert.Equal((Vector3.up, 2f, false), (sphere.center, sphere.radius, sphere.isTrigger));
-			SetFields(generic, ("m_eColliderType", GenericCollider.ColliderType.Capsule), ("m_fCapsuleRadius", 0.3f), ("m_fCapsuleHeight", 4f));
+			TestHost.SetFields(generic, ("m_eColliderType", GenericCollider.ColliderType.Capsule), ("m_fCapsuleRadius", 0.3f), ("m_fCapsuleHeight", 4f));
 			CapsuleCollider capsule = Assert.IsType<CapsuleCollider>(generic.GenerateCollider());
 			Assert.Equal((0.3f, 4f), (capsule.radius, capsule.height));
 			Assert.True(box != null && sphere != null);
@@ -65,7 +57,7 @@ namespace WelroRix.Tests
 			CapsuleCollider capsule = Assert.IsType<CapsuleCollider>(data.GenerateCollider(gameObject));
 			Assert.Equal((0.5f, 2f), (capsule.radius, capsule.height));
 
-			SetFields(data, ("m_eColliderType", GenericColliderData.ColliderType.Box), ("m_v3Center", Vector3.one), ("m_bIsTrigger", true));
+			TestHost.SetFields(data, ("m_eColliderType", GenericColliderData.ColliderType.Box), ("m_v3Center", Vector3.one), ("m_bIsTrigger", true));
 			data.ScaleCollider(2f);
 			BoxCollider box = Assert.IsType<BoxCollider>(data.GenerateCollider(gameObject));
 			Assert.Equal((new Vector3(2f, 2f, 2f), new Vector3(2f, 2f, 2f), true), (box.center, box.size, box.isTrigger));
@@ -74,9 +66,9 @@ namespace WelroRix.Tests
 
 			GenericColliderData copy = new GenericColliderData(data);
 			Mesh mesh = new Mesh();
-			SetFields(copy, ("m_eColliderType", GenericColliderData.ColliderType.Sphere));
+			TestHost.SetFields(copy, ("m_eColliderType", GenericColliderData.ColliderType.Sphere));
 			Assert.Equal(1f, Assert.IsType<SphereCollider>(copy.GenerateCollider(gameObject)).radius);
-			SetFields(copy, ("m_eColliderType", GenericColliderData.ColliderType.Mesh), ("m_sharedMesh", mesh));
+			TestHost.SetFields(copy, ("m_eColliderType", GenericColliderData.ColliderType.Mesh), ("m_sharedMesh", mesh));
 			MeshCollider meshCollider = Assert.IsType<MeshCollider>(copy.GenerateCollider(gameObject));
 			Assert.True(meshCollider.convex && meshCollider.sharedMesh == mesh);
 			Assert.Equal(GenericColliderData.ColliderType.Box, data.eColliderType);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using WelroRix.Unity;
 using WelroRix.Unity.Extensions;
 using WelroRix.Unity.Gizmos;
 using Xunit;
@@ -113,11 +112,8 @@ namespace WelroRix.Tests
 			rtOwn.sizeDelta = new Vector2(200f, 50f);
 			gameObject.SetActive(false);
 			RectAdjustTargetSize adjuster = gameObject.AddComponent<RectAdjustTargetSize>();
-			foreach ((string strField, object value) in new (string, object)[] { ("m_rectTransform", rtOwn), ("m_rtTarget", rtTarget),
-				("m_bXOffset", true), ("m_fOffsetX", -20f), ("m_bMinX", true), ("m_fMinX", 250f), ("m_bYOffset", true), ("m_fOffsetY", 10f) })
-			{
-				typeof(RectAdjustTargetSize).GetFieldWithBaseTypes(strField).SetValue(adjuster, value);
-			}
+			TestHost.SetFields(adjuster, ("m_rectTransform", rtOwn), ("m_rtTarget", rtTarget),
+				("m_bXOffset", true), ("m_fOffsetX", -20f), ("m_bMinX", true), ("m_fMinX", 250f), ("m_bYOffset", true), ("m_fOffsetY", 10f));
 			gameObject.SetActive(true);
 			Assert.Equal(new Vector2(10f, 10f), rtTarget.rect.size);
 			PlayerLoop.RunFrame(0.1f);

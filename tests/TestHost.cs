@@ -20,12 +20,18 @@ namespace WelroRix.Tests
 			GameObject gameObject = new GameObject(typeof(T).Name);
 			gameObject.SetActive(false);
 			T component = gameObject.AddComponent<T>();
-			foreach ((string strField, object value) in _arFields)
-			{
-				typeof(T).GetFieldWithBaseTypes(strField).SetValue(component, value);
-			}
+			SetFields(component, _arFields);
 			gameObject.SetActive(true);
 			return component;
+		}
+
+		/// <summary>Sets private or public fields, declared on the target's class or a base class, as scene data does.</summary>
+		public static void SetFields(object _target, params (string, object)[] _arFields)
+		{
+			foreach ((string strField, object value) in _arFields)
+			{
+				_target.GetType().GetFieldWithBaseTypes(strField).SetValue(_target, value);
+			}
 		}
 
 		/// <summary>Equal within a ten-thousandth in each axis.</summary>

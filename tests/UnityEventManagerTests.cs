@@ -87,7 +87,7 @@ namespace WelroRix.Tests
 			Assert.Equal(new[] { 1, 2, 3, 4 }, liReceived);
 
 			// Without the limit, the whole queue goes out in one Update.
-			typeof(UnityEventManager<PingEvent>).GetFieldWithBaseTypes("LimitQueueProcesing").SetValue(manager, false);
+			TestHost.SetFields(manager, ("LimitQueueProcesing", false));
 			manager.QueueEvent(new PingEvent { m_iNumber = 6 });
 			manager.QueueEvent(new PingEvent { m_iNumber = 7 });
 			PlayerLoop.RunFrame(0.1f);
