@@ -49,6 +49,17 @@ namespace WelroRix.Tests
 			Assert.Equal(2, strLog.Split("Error: RectTransform").Length - 1);
 			Assert.Contains("Wide does not have a parent or its parent does not completely contain it!", strLog);
 			Object.DestroyImmediate(rtParent.gameObject);
+
+			// Anchors and pivot in the lower left corner: the rect keeps its place on screen.
+			RectTransform rtScreen = rtNew("Screen", new Vector2(400f, 300f));
+			RectTransform rtCorner = rtNew("Corner", new Vector2(80f, 30f), rtScreen);
+			(rtCorner.anchorMin, rtCorner.anchorMax, rtCorner.pivot, rtCorner.anchoredPosition) = (Vector2.zero, Vector2.zero, Vector2.zero, new Vector2(20f, 10f));
+			arBefore = arCorners(rtCorner);
+			rtCorner.SetAnchorsToCurrentSize();
+			TestHost.AssertNear(new Vector3(0.05f, 10f / 300f, 0.25f), new Vector3(rtCorner.anchorMin.x, rtCorner.anchorMin.y, rtCorner.anchorMax.x));
+			Assert.Equal(40f / 300f, rtCorner.anchorMax.y, 1E-4f);
+			TestHost.AssertNear(arBefore, arCorners(rtCorner));
+			Object.DestroyImmediate(rtScreen.gameObject);
 		}
 
 		[Fact]

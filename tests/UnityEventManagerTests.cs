@@ -60,6 +60,15 @@ namespace WelroRix.Tests
 			manager.RemoveAll();
 			manager.TriggerEvent(new LoudPingEvent());
 			Assert.Equal(4, liReceived.Count);
+
+			// A once listener added while the event is delivered waits for the next trigger.
+			UnityEventManager<PingEvent>.GameEventDelegate<PingEvent> second = (PingEvent _event) => liReceived.Add("second");
+			manager.AddListenerOnce<PingEvent>((PingEvent _event) => manager.AddListenerOnce(second));
+			manager.TriggerEvent(new PingEvent());
+			Assert.True(manager.bHasListener(second));
+			manager.TriggerEvent(new PingEvent());
+			manager.TriggerEvent(new PingEvent());
+			Assert.Equal(new[] { "second" }, liReceived.GetRange(4, liReceived.Count - 4));
 			Object.DestroyImmediate(manager.gameObject);
 		}
 

@@ -66,6 +66,13 @@ namespace WelroRix.Tests
 			Assert.True(new Vector3(11.9f, 0f, 0f).bInsideSphere(sphere));
 			Assert.False(new Vector3(12.1f, 0f, 0f).bInsideSphere(sphere));
 			UnityEngine.Object.DestroyImmediate(goParent);
+
+			// The collider's center, not the transform's position, is the sphere's centre.
+			SphereCollider sphereRaised = new GameObject("Raised").AddComponent<SphereCollider>();
+			(sphereRaised.center, sphereRaised.radius) = (new Vector3(0f, 2f, 0f), 1f);
+			Assert.True(new Vector3(0f, 2.5f, 0f).bInsideSphere(sphereRaised));
+			Assert.False(new Vector3(0f, 0.2f, 0f).bInsideSphere(sphereRaised));
+			UnityEngine.Object.DestroyImmediate(sphereRaised.gameObject);
 		}
 
 		[Fact]
@@ -91,6 +98,29 @@ namespace WelroRix.Tests
 
 			Assert.Throws<NotImplementedException>(() => gameObject.AddComponent<MeshCollider>().ClosestPointOnSurface(Vector3.zero));
 			UnityEngine.Object.DestroyImmediate(gameObject);
+
+			// Off-centre colliders: the sphere also takes its parent's scale; the long box snaps to
+			// its nearest face, from outside and inside.
+			GameObject goOffCentre = new GameObject("OffCentre");
+			SphereCollider sphereOffCentre = goOffCentre.AddComponent<SphereCollider>();
+			(sphereOffCentre.center, sphereOffCentre.radius) = (new Vector3(0f, 1.6f, 0f), 0.25f);
+			TestHost.AssertNear(new Vector3(0f, 1.6f, 0.25f), sphereOffCentre.ClosestPointOnSurface(new Vector3(0f, 1.6f, 5f)));
+			BoxCollider boxLong = goOffCentre.AddComponent<BoxCollider>();
+			boxLong.size = new Vector3(10f, 1f, 1f);
+			TestHost.AssertNear(new Vector3(4f, 0.5f, 0f), boxLong.ClosestPointOnSurface(new Vector3(4f, 0.6f, 0f)));
+			TestHost.AssertNear(new Vector3(4f, 0.5f, 0f), boxLong.ClosestPointOnSurface(new Vector3(4f, 0.4f, 0f)));
+			CapsuleCollider capsuleStanding = goOffCentre.AddComponent<CapsuleCollider>();
+			capsuleStanding.center = new Vector3(0f, 1f, 0f);
+			goOffCentre.transform.position = new Vector3(5f, 0f, 5f);
+			TestHost.AssertNear(new Vector3(5.5f, 1f, 5f), capsuleStanding.ClosestPointOnSurface(new Vector3(8f, 1f, 5f)));
+
+			GameObject goParent = new GameObject("Parent");
+			goParent.transform.localScale = Vector3.one * 2f;
+			goOffCentre.transform.SetParent(goParent.transform, false);
+			goOffCentre.transform.position = new Vector3(12f, 0f, 0f);
+			(sphereOffCentre.center, sphereOffCentre.radius) = (Vector3.zero, 0.5f);
+			TestHost.AssertNear(new Vector3(12f, 0f, -1f), sphereOffCentre.ClosestPointOnSurface(new Vector3(12f, 0f, -10f)));
+			UnityEngine.Object.DestroyImmediate(goParent);
 		}
 	}
 }

@@ -189,12 +189,14 @@ namespace WelroRix.Unity.EventManager
                 // entry is checked again before reading it.
                 if (m_dictInvokeDelegates.ContainsKey(eventType))
                 {
-                    // Remove listeners which should only be called once
+                    // Remove listeners which should only be called once, of those that were called:
+                    // a once listener added while the event was delivered stays for the next trigger.
+                    Delegate[] arCalled = gameEventDelegate.GetInvocationList();
                     foreach (GameEventDelegateBase del in m_dictInvokeDelegates[eventType].GetInvocationList())
                     {
                         // One-shot listeners are removed only after the whole invocation list has
                         // run, so each fires exactly once per trigger.
-                        if (m_dictOnceLookups.ContainsKey(del))
+                        if (m_dictOnceLookups.ContainsKey(del) && Array.IndexOf(arCalled, del) >= 0)
                         {
                             m_dictInvokeDelegates[eventType] -= del;
                             if (m_dictInvokeDelegates[eventType] == null)

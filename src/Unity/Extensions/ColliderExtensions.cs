@@ -41,12 +41,13 @@ namespace WelroRix.Unity.Extensions
         /// <returns>point on the collider's surface that is closest to the input point</returns>
         public static Vector3 ClosestPointOnSurface(this SphereCollider collider, Vector3 to)
         {
-            var sphereToTarget = to - collider.transform.position;
+            var center = collider.transform.TransformPoint(collider.center);
+            var sphereToTarget = to - center;
             // A target at the centre normalizes to zero, so the centre itself is returned.
             sphereToTarget.Normalize();
-            // Only the x scale applies to the radius: radius 0.5 with scale x 2 gives 1.
-            sphereToTarget *= collider.radius * collider.transform.localScale.x;
-            sphereToTarget += collider.transform.position;
+            // The radius is scaled by the mean world (lossy) scale, as bInsideSphere scales it.
+            sphereToTarget *= collider.radius * collider.transform.lossyScale.fAverage();
+            sphereToTarget += center;
             return sphereToTarget;
         }
 
@@ -70,21 +71,19 @@ namespace WelroRix.Unity.Extensions
                 Mathf.Clamp(local.y, -collider.size.y * 0.5f, collider.size.y * 0.5f),
                 Mathf.Clamp(local.z, -collider.size.z * 0.5f, collider.size.z * 0.5f));
 
-            // An inside point stays inside after clamping, so the coordinate with the strictly
-            // largest magnitude is snapped to its face: size 2 and (0.2, 0.5, 0.1) give (0.2, 1,
-            // 0.1). On a tie nothing is snapped.
-            if (Mathf.Abs(localPointOnSurface.x) > Mathf.Abs(localPointOnSurface.y) &&
-                Mathf.Abs(localPointOnSurface.x) > Mathf.Abs(localPointOnSurface.z))
+            // An inside point stays inside after clamping, so the coordinate nearest its face (the
+            // smallest gap to its half size) is snapped to it: size (10, 1, 1) and (4, 0.4, 0) give
+            // (4, 0.5, 0). A point already on the surface has a gap of 0 and stays.
+            var gap = collider.size * 0.5f - localPointOnSurface.Abs();
+            if (gap.x <= gap.y && gap.x <= gap.z)
             {
                 localPointOnSurface.x = Mathf.Sign(localPointOnSurface.x) * collider.size.x * 0.5f;
             }
-            else if (Mathf.Abs(localPointOnSurface.y) > Mathf.Abs(localPointOnSurface.x) &&
-                     Mathf.Abs(localPointOnSurface.y) > Mathf.Abs(localPointOnSurface.z))
+            else if (gap.y <= gap.z)
             {
                 localPointOnSurface.y = Mathf.Sign(localPointOnSurface.y) * collider.size.y * 0.5f;
             }
-            else if (Mathf.Abs(localPointOnSurface.z) > Mathf.Abs(localPointOnSurface.x) &&
-                     Mathf.Abs(localPointOnSurface.z) > Mathf.Abs(localPointOnSurface.y))
+            else
             {
                 localPointOnSurface.z = Mathf.Sign(localPointOnSurface.z) * collider.size.z * 0.5f;
             }
@@ -114,11 +113,11 @@ namespace WelroRix.Unity.Extensions
             Vector3 up = Vector3.up;
 
             // note: Y is up
-            Vector3 capsuleTop = up * halfHeightWhenCentered * 0.5f + collider.center;
-            Vector3 capsuleBottom = -up * halfHeightWhenCentered * 0.5f + collider.center;
+            Vector3 capsuleTop = up * halfHeightWhenCentered * 0.5f;
+            Vector3 capsuleBottom = -up * halfHeightWhenCentered * 0.5f;
 
-            // Convert input point into local space
-            Vector3 point = tr.InverseTransformPoint(to);
+            // Convert input point into local space, relative to the capsule's center
+            Vector3 point = tr.InverseTransformPoint(to) - collider.center;
 
             Vector3 localPointOnSurface;
             // Inside this band the nearest axis point shares the input's y; outside it, the nearer
@@ -127,7 +126,7 @@ namespace WelroRix.Unity.Extensions
                 point.y >= (-halfHeightWhenCentered * 0.5f))
             {
                 // The point is within the cylindrical part. Project on the cylinder's skin
-                localPointOnSurface = (up * point.y) + collider.center;
+                localPointOnSurface = up * point.y;
             }
             else
             {
@@ -142,7 +141,7 @@ namespace WelroRix.Unity.Extensions
             localCapsuleToTarget.Normalize();
 
             // Push the point out by the radius
-            localCapsuleToTarget = localCapsuleToTarget * collider.radius + localPointOnSurface;
+            localCapsuleToTarget = localCapsuleToTarget * collider.radius + localPointOnSurface + collider.center;
 
             // Translate our point into world space
             return tr.TransformPoint(localCapsuleToTarget);

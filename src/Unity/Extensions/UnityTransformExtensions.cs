@@ -229,14 +229,12 @@ public static class UnityTransformExtensions
         if (rectTransformParent != null && rectTransformParent.bContainsFully(_rectTransform))
         {
             // Calculate the new anchor values.
-            float minX = (rectTransformParent.rect.xMax + _rectTransform.anchoredPosition.x - _rectTransform.rect.xMax) / rectTransformParent.rect.size.x;
-            float minY = (rectTransformParent.rect.yMax + _rectTransform.anchoredPosition.y - _rectTransform.rect.yMax) / rectTransformParent.rect.size.y;
-            float offsetMaxX = rectTransformParent.rect.xMax - _rectTransform.anchoredPosition.x - _rectTransform.rect.xMax;
-            // The max anchor is measured inward from the parent's far edge, so it is 1 minus that
-            // edge's share of the width.
-            float maxX = 1 - (offsetMaxX / rectTransformParent.rect.size.x);
-            float offsetMaxY = rectTransformParent.rect.yMax - _rectTransform.anchoredPosition.y - _rectTransform.rect.yMax;
-            float maxY = 1 - (offsetMaxY / rectTransformParent.rect.size.y);
+            // The anchors are the rect's corners in the parent's rect (its local position plus its
+            // rect), as fractions of the parent's size.
+            float minX = (_rectTransform.localPosition.x + _rectTransform.rect.xMin - rectTransformParent.rect.xMin) / rectTransformParent.rect.size.x;
+            float minY = (_rectTransform.localPosition.y + _rectTransform.rect.yMin - rectTransformParent.rect.yMin) / rectTransformParent.rect.size.y;
+            float maxX = (_rectTransform.localPosition.x + _rectTransform.rect.xMax - rectTransformParent.rect.xMin) / rectTransformParent.rect.size.x;
+            float maxY = (_rectTransform.localPosition.y + _rectTransform.rect.yMax - rectTransformParent.rect.yMin) / rectTransformParent.rect.size.y;
 
             // Set the new anchors.
             _rectTransform.anchorMin = new Vector2(minX, minY);

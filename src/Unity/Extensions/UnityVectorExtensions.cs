@@ -95,7 +95,7 @@ namespace WelroRix.Unity.Extensions
             if (!_trans)
                 _trans = _sphere.transform;
 
-            Vector3 v3Center = _trans.position;
+            Vector3 v3Center = _trans.TransformPoint(_sphere.center);
             float fRadius = _sphere.radius;
 
             // For a root object, localScale is the same as world scale; otherwise lossyScale
