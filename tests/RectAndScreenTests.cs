@@ -132,7 +132,14 @@ namespace WelroRix.Tests
 
 			rtOwn.sizeDelta = new Vector2(400f, 100f);
 			Assert.Equal(new Vector2(380f, 110f), rtTarget.rect.size);
-			Object.DestroyImmediate(gameObject);
+
+			// Stretched across a header, the own rect changes with the header, and so does the target.
+			RectTransform rtHeader = rtNew("Header", new Vector2(420f, 100f));
+			rtOwn.SetParent(rtHeader, false);
+			(rtOwn.anchorMin, rtOwn.anchorMax, rtOwn.sizeDelta) = (Vector2.zero, Vector2.one, new Vector2(-20f, 0f));
+			rtHeader.sizeDelta = new Vector2(620f, 100f);
+			Assert.Equal(new Vector2(580f, 110f), rtTarget.rect.size);
+			Object.DestroyImmediate(rtHeader.gameObject);
 			Object.DestroyImmediate(rtTarget.gameObject);
 		}
 	}

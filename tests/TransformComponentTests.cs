@@ -14,6 +14,10 @@ namespace WelroRix.Tests
 			PlayerLoop.RunFrame(0.1f);
 			TestHost.AssertNear(Quaternion.Euler(0f, 30f, 0f) * Vector3.forward, lonely.transform.rotation * Vector3.forward);
 
+			// An inactive camera with the tag, made first, is not the main camera.
+			GameObject goInactive = new GameObject("InactiveCamera", typeof(Camera)) { tag = "MainCamera" };
+			goInactive.transform.position = new Vector3(-10f, 0f, 0f);
+			goInactive.SetActive(false);
 			Camera camera = new GameObject("MainCamera") { tag = "MainCamera" }.AddComponent<Camera>();
 			camera.transform.position = new Vector3(10f, 0f, 0f);
 			BillboardRotation billboard = TestHost.Create<BillboardRotation>();
@@ -23,6 +27,7 @@ namespace WelroRix.Tests
 			PlayerLoop.RunFrame(0.1f);
 			TestHost.AssertNear(Vector3.forward, billboard.transform.rotation * Vector3.forward);
 			Object.DestroyImmediate(camera.gameObject);
+			Object.DestroyImmediate(goInactive);
 			Object.DestroyImmediate(billboard.gameObject);
 			Object.DestroyImmediate(lonely.gameObject);
 		}

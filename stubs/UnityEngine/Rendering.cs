@@ -15,8 +15,8 @@ namespace UnityEngine
 		public int pixelWidth = 1920;
 		public int pixelHeight = 1080;
 
-		/// <summary>The first live camera whose GameObject is tagged "MainCamera".</summary>
-		public static Camera main => PlayerLoop.s_liComponents.OfType<Camera>().FirstOrDefault((Camera c) => c.gameObject.tag == "MainCamera");
+		/// <summary>The first live (enabled, active) camera whose GameObject is tagged "MainCamera".</summary>
+		public static Camera main => PlayerLoop.s_liComponents.OfType<Camera>().FirstOrDefault((Camera c) => c.bLive && c.gameObject.tag == "MainCamera");
 
 		private float fHalfHeightAtOne => MathF.Tan(fieldOfView * Mathf.Deg2Rad * 0.5f);
 		private float fAspect => (float)pixelWidth / pixelHeight;

@@ -3,6 +3,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -87,7 +88,8 @@ namespace UnityEngine
 	/// <summary>
 	/// Layout: size = sizeDelta + parent size x (anchorMax - anchorMin); the pivot sits at
 	/// anchoredPosition from the anchors' reference point (between the anchors, by the pivot).
-	/// A change of the rect's size sends OnRectTransformDimensionsChange to its GameObject.
+	/// A change of the rect's size sends OnRectTransformDimensionsChange to its GameObject and to
+	/// those of the child rects it resizes.
 	/// </summary>
 	public class RectTransform : Transform
 	{
@@ -171,13 +173,20 @@ namespace UnityEngine
 			_arCorners[3] = TransformPoint(new Vector3(localRect.xMax, localRect.yMin));
 		}
 
+		/// <summary>This rect and the child rects below it, at every depth.</summary>
+		private IEnumerable<RectTransform> liSelfAndChildRects => m_liChildren.OfType<RectTransform>().SelectMany((RectTransform c) => c.liSelfAndChildRects).Prepend(this);
+
+		/// <summary>Each of these rects whose size the change alters is told so, children stretched by their parent too.</summary>
 		private void Resize(Action _change)
 		{
-			Vector2 v2SizeBefore = rect.size;
+			List<(RectTransform, Vector2)> liSizesBefore = liSelfAndChildRects.Select((RectTransform rt) => (rt, rt.rect.size)).ToList();
 			_change();
-			if (m_gameObject != null && rect.size != v2SizeBefore)
+			foreach ((RectTransform rt, Vector2 v2SizeBefore) in liSizesBefore)
 			{
-				m_gameObject.SendMessageToComponents("OnRectTransformDimensionsChange");
+				if (rt.m_gameObject != null && rt.rect.size != v2SizeBefore)
+				{
+					rt.m_gameObject.SendMessageToComponents("OnRectTransformDimensionsChange");
+				}
 			}
 		}
 	}
