@@ -97,6 +97,10 @@ namespace WelroRix.Tests
 			flag.RuntimeValue = false;
 			Assert.Equal(1, iChanged);
 			Assert.False(flag.RuntimeValue);
+			FloatVariable_SO speed = variableLoaded<FloatVariable_SO>(1f);
+			speed.OnRuntimeValueChanged += () => iChanged++;
+			speed.RuntimeValue = 2f;
+			Assert.Equal(2, iChanged);
 
 			AssertReference<BoolReference, bool, BoolVariable_SO>(false, true);
 			AssertReference<ColorReference, Color, ColorVariable_SO>(new Color(1f, 0f, 0f), new Color(0f, 0f, 1f, 0.5f));

@@ -49,6 +49,9 @@ namespace WelroRix.Tests
 
 			Assert.True(reference.Equals(asset));
 			Assert.True(reference.Equals((object)asset));
+			AssetGuidProviderReference<GuidAsset> copy = new AssetGuidProviderReference<GuidAsset>();
+			TestHost.SetFields(copy, ("m_strGuid", "ab12"));
+			Assert.True(reference.Equals(reference) && reference.Equals(copy));
 			Assert.Equal("ab12".GetHashCode(), reference.GetHashCode());
 			Assert.Equal("ab12", (string)reference);
 			asset.strGuid = "AB12";

@@ -45,6 +45,12 @@ namespace WelroRix.Tests
 			GenericCollider idle = TestHost.Create<GenericCollider>();
 			Assert.Null(idle.Collider);
 			Assert.Null(idle.GetComponent<Collider>());
+			Transform tReference = new GameObject("Reference").transform;
+			(tReference.localScale, tReference.localPosition) = (new Vector3(2f, 1f, 3f), Vector3.up);
+			TestHost.SetFields(idle, ("m_tScaleReference", tReference));
+			BoxCollider boxScaled = Assert.IsType<BoxCollider>(idle.GenerateCollider());
+			Assert.Equal((Vector3.up, new Vector3(2f, 1f, 3f)), (boxScaled.center, boxScaled.size));
+			Object.DestroyImmediate(tReference.gameObject);
 			Object.DestroyImmediate(generic.gameObject);
 			Object.DestroyImmediate(idle.gameObject);
 		}

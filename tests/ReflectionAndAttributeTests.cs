@@ -17,7 +17,9 @@ namespace WelroRix.Tests
 			[ES3NonSerializable]
 			public int m_iSkipped;
 
-			private string strName() => "base" + m_iHidden;
+			private int m_iOwn;
+
+			private string strName() => "base" + m_iHidden + m_iOwn;
 			private string strOnlyBase() => "only base";
 		}
 
@@ -47,9 +49,9 @@ namespace WelroRix.Tests
 			Assert.Null(typeof(Derived).GetFieldWithBaseTypes("m_iMissing"));
 
 			string[] arAll = typeof(Derived).GetFieldsWithBaseTypes().Select((FieldInfo f) => f.Name).ToArray();
-			Assert.Equal(new[] { "m_iHidden", "m_iShared", "m_iSkipped", "m_strLayer", "m_iOwn" }, arAll);
+			Assert.Equal(new[] { "m_iHidden", "m_iShared", "m_iSkipped", "m_iOwn", "m_strLayer", "m_iOwn" }, arAll);
 			string[] arKept = typeof(Derived).GetFieldsWithBaseTypes(typeof(ES3NonSerializableAttribute)).Select((FieldInfo f) => f.Name).ToArray();
-			Assert.Equal(new[] { "m_iHidden", "m_iShared", "m_strLayer", "m_iOwn" }, arKept);
+			Assert.Equal(new[] { "m_iHidden", "m_iShared", "m_iOwn", "m_strLayer", "m_iOwn" }, arKept);
 		}
 
 		[Fact]

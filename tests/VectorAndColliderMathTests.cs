@@ -113,6 +113,8 @@ namespace WelroRix.Tests
 			capsuleStanding.center = new Vector3(0f, 1f, 0f);
 			goOffCentre.transform.position = new Vector3(5f, 0f, 5f);
 			TestHost.AssertNear(new Vector3(5.5f, 1f, 5f), capsuleStanding.ClosestPointOnSurface(new Vector3(8f, 1f, 5f)));
+			capsuleStanding.direction = 0;
+			TestHost.AssertNear(new Vector3(6f, 1f, 5f), capsuleStanding.ClosestPointOnSurface(new Vector3(8f, 1f, 5f)));
 
 			GameObject goParent = new GameObject("Parent");
 			goParent.transform.localScale = Vector3.one * 2f;

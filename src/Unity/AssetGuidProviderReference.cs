@@ -64,8 +64,12 @@ namespace WelroRix.Unity
 			{
 				return false;
 			}
-			// Only objects implementing IAssetGuidProvider can compare equal; anything else is
-			// false.
+			// Another reference compares by its GUID, like a provider does; anything else is false.
+			AssetGuidProviderReference<T> reference = _other as AssetGuidProviderReference<T>;
+			if (reference != null)
+			{
+				return reference.m_strGuid == m_strGuid;
+			}
 			IAssetGuidProvider iGuidProvider = _other as IAssetGuidProvider;
 			if (iGuidProvider == null)
 			{

@@ -148,6 +148,7 @@ namespace WelroRix.Unity
 			{
 				Destroy(m_collider);
 			}
+			AdaptColliderSizeToReference();
 			// Only the size fields of the selected type are applied. The values for the other
 			// shapes are kept but ignored.
 			switch (eColliderType)

@@ -101,11 +101,10 @@ namespace WelroRix.Unity
 			FieldInfo[] arFields = _type.GetFields(_eBindingFlags);
 			for (int i = 0; i < arFields.Length; i++)
 			{
-				// Fields are matched by name only. This drops the inherited public and protected
-				// fields that GetFields returns again for each derived type. A derived field
-				// hiding a base field of the same name is dropped as well, and the base field is
-				// kept.
-				if (r_liFields.Find((FieldInfo e) => e.Name == arFields[i].Name) == null)
+				// Fields are matched by name and declaring type. This drops the inherited public and
+				// protected fields that GetFields returns again for each derived type, while a derived
+				// field with the same name as a base field is a field of its own and is added too.
+				if (r_liFields.Find((FieldInfo e) => e.Name == arFields[i].Name && e.DeclaringType == arFields[i].DeclaringType) == null)
 				{
 					r_liFields.Add(arFields[i]);
 				}

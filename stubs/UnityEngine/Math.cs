@@ -63,6 +63,12 @@ namespace UnityEngine
 
 		public void Normalize() { this = normalized; }
 
+		public float this[int _iIndex]
+		{
+			get => _iIndex == 0 ? x : _iIndex == 1 ? y : z;
+			set { if (_iIndex == 0) x = value; else if (_iIndex == 1) y = value; else z = value; }
+		}
+
 		public static float Distance(Vector3 _a, Vector3 _b) => (_a - _b).magnitude;
 		public static float Dot(Vector3 _a, Vector3 _b) => _a.x * _b.x + _a.y * _b.y + _a.z * _b.z;
 		public static Vector3 Cross(Vector3 _a, Vector3 _b) => new Vector3(_a.y * _b.z - _a.z * _b.y, _a.z * _b.x - _a.x * _b.z, _a.x * _b.y - _a.y * _b.x);

@@ -100,8 +100,18 @@ namespace UnityEngine
 		public Vector3 center;
 		public float radius = 0.5f;
 		public float height = 2f;
+		/// <summary>The axis of the capsule: 0 is X, 1 is Y, 2 is Z.</summary>
+		public int direction = 1;
 
-		internal override Bounds localBox => new Bounds(center, new Vector3(radius * 2f, MathF.Max(height, radius * 2f), radius * 2f));
+		internal override Bounds localBox
+		{
+			get
+			{
+				Vector3 v3Size = Vector3.one * (radius * 2f);
+				v3Size[direction] = MathF.Max(height, radius * 2f);
+				return new Bounds(center, v3Size);
+			}
+		}
 	}
 
 	public class MeshCollider : Collider

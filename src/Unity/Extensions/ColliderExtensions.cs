@@ -109,29 +109,31 @@ namespace WelroRix.Unity.Extensions
 
             // We work in capsule's local space
             float halfHeightWhenCentered = collider.height - collider.radius * 2;
-            // The capsule axis is always local Y.
-            Vector3 up = Vector3.up;
+            // The capsule axis is the collider's direction: 0 is local X, 1 is Y, 2 is Z.
+            Vector3 up = Vector3.zero;
+            up[collider.direction] = 1f;
 
-            // note: Y is up
+            // note: up is the capsule's axis
             Vector3 capsuleTop = up * halfHeightWhenCentered * 0.5f;
             Vector3 capsuleBottom = -up * halfHeightWhenCentered * 0.5f;
 
             // Convert input point into local space, relative to the capsule's center
             Vector3 point = tr.InverseTransformPoint(to) - collider.center;
+            float fAlongAxis = Vector3.Dot(point, up);
 
             Vector3 localPointOnSurface;
-            // Inside this band the nearest axis point shares the input's y; outside it, the nearer
-            // hemisphere centre is used.
-            if (point.y <= (halfHeightWhenCentered * 0.5f) &&
-                point.y >= (-halfHeightWhenCentered * 0.5f))
+            // Inside this band the nearest axis point shares the input's height along the axis;
+            // outside it, the nearer hemisphere centre is used.
+            if (fAlongAxis <= (halfHeightWhenCentered * 0.5f) &&
+                fAlongAxis >= (-halfHeightWhenCentered * 0.5f))
             {
                 // The point is within the cylindrical part. Project on the cylinder's skin
-                localPointOnSurface = up * point.y;
+                localPointOnSurface = up * fAlongAxis;
             }
             else
             {
                 // Top or Bottom sphere
-                localPointOnSurface = point.y > (halfHeightWhenCentered * 0.5f) ? capsuleTop : capsuleBottom;
+                localPointOnSurface = fAlongAxis > (halfHeightWhenCentered * 0.5f) ? capsuleTop : capsuleBottom;
             }
 
             // Get the target vector relative to the point we just computed

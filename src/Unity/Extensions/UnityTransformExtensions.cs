@@ -8,8 +8,11 @@ public static class UnityTransformExtensions
     /// <summary>Destroy all children of a transform</summary>
     public static void DestroyAllChildren(this Transform _transform, bool _bIncludeInactive = false)
     {
-        foreach (Transform child in _transform)
+        // Children are visited last to first, so one destroyed at once (DestroyImmediate) shifts
+        // no child that is still to come.
+        for (int i = _transform.childCount - 1; i >= 0; i--)
         {
+            Transform child = _transform.GetChild(i);
             // Children are skipped unless active in the whole hierarchy, so a child under an
             // inactive parent counts as inactive too.
             if (!_bIncludeInactive && !child.gameObject.activeInHierarchy)
@@ -27,8 +30,10 @@ public static class UnityTransformExtensions
     ///<summary>Destroy all children of a transform that have a component of type T</summary>
     public static void DestroyAllChildren<T>(this Transform _transform, bool _bIncludeInactive = false) where T : Component
     {
-        foreach (Transform child in _transform)
+        // Last to first, as in the untyped overload.
+        for (int i = _transform.childCount - 1; i >= 0; i--)
         {
+            Transform child = _transform.GetChild(i);
             // Same activeInHierarchy filter as the untyped overload; only the child's own object
             // is checked for T, not its descendants.
             if (_bIncludeInactive || child.gameObject.activeInHierarchy)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace WelroRix.Unity.ScriptableObjectVariables
@@ -19,8 +20,15 @@ namespace WelroRix.Unity.ScriptableObjectVariables
         {
             get => m_runtimeValue;
 
-            // The base setter raises no event; a subclass must override it to notify listeners.
-            set => m_runtimeValue = value;
+            // Notifies only on a real change, and stores the value before the event fires.
+            set
+            {
+                if (!EqualityComparer<T>.Default.Equals(m_runtimeValue, value))
+                {
+                    m_runtimeValue = value;
+                    RaiseOnRuntimeValueChanged();
+                }
+            }
         }
 
         protected void RaiseOnRuntimeValueChanged()
