@@ -17,13 +17,13 @@ namespace WelroRix
 		/// <returns>The MethodInfo representing the method, or null if not found.</returns>
 		public static MethodInfo GetMethodWithBaseTypes(this Type _type, string _strName, BindingFlags _eBindingFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 		{
-			MethodInfo result;
 			// Type.GetMethod does not return private methods declared on base types, so the search
 			// climbs one BaseType per call. The most derived match wins, and null comes back once
 			// a type without a base is reached.
-			if ((result = _type.GetMethod(_strName, _eBindingFlags)) == null)
+			MethodInfo result = _type.GetMethod(_strName, _eBindingFlags);
+			if (result == null)
 			{
-				if (!(_type.BaseType != null))
+				if (_type.BaseType == null)
 				{
 					return null;
 				}

@@ -17,7 +17,7 @@ namespace WelroRix.Unity
 			// The singleton base runs first, then the GameObject is renamed so it is easy to find
 			// in the hierarchy.
 			base.Awake();
-			base.name = "Coroutiner";
+			name = "Coroutiner";
 		}
 
 		/// <summary>

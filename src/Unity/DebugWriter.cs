@@ -162,7 +162,7 @@ namespace WelroRix.Unity
 
 			// Sorted newest first, so Skip keeps the newest files and deletes the rest. Example: 7
 			// files with a count of 5 delete the 2 oldest, and a count of 0 deletes every match.
-			FileInfo[] arFilesToDelete = new DirectoryInfo(_strPath).GetFiles(_strExtension).OrderByDescending((FileInfo x) => x.LastWriteTime).Skip(_iDeleteAboveCount)
+			FileInfo[] arFilesToDelete = new DirectoryInfo(_strPath).GetFiles(_strExtension).OrderByDescending(x => x.LastWriteTime).Skip(_iDeleteAboveCount)
 				.ToArray();
 			foreach (FileInfo fileInfo in arFilesToDelete)
 			{

@@ -155,7 +155,7 @@ namespace WelroRix.Unity
 			{
 			case ColliderType.Box:
 			{
-				BoxCollider boxCollider2 = base.gameObject.AddComponent<BoxCollider>();
+				BoxCollider boxCollider2 = gameObject.AddComponent<BoxCollider>();
 				boxCollider2.center = m_v3ColliderCenter;
 				boxCollider2.size = m_v3BoxColliderSize;
 				m_collider = boxCollider2;
@@ -163,7 +163,7 @@ namespace WelroRix.Unity
 			}
 			case ColliderType.Sphere:
 			{
-				SphereCollider sphereCollider = base.gameObject.AddComponent<SphereCollider>();
+				SphereCollider sphereCollider = gameObject.AddComponent<SphereCollider>();
 				sphereCollider.center = m_v3ColliderCenter;
 				sphereCollider.radius = m_fSphereRadius;
 				m_collider = sphereCollider;
@@ -171,7 +171,7 @@ namespace WelroRix.Unity
 			}
 			case ColliderType.Capsule:
 			{
-				CapsuleCollider capsuleCollider = base.gameObject.AddComponent<CapsuleCollider>();
+				CapsuleCollider capsuleCollider = gameObject.AddComponent<CapsuleCollider>();
 				capsuleCollider.center = m_v3ColliderCenter;
 				capsuleCollider.height = m_fCapsuleHeight;
 				capsuleCollider.radius = m_fCapsuleRadius;

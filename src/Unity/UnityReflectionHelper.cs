@@ -17,12 +17,12 @@ namespace WelroRix.Unity
 		/// <returns>The FieldInfo representing the field, or null if not found.</returns>
 		public static FieldInfo GetFieldWithBaseTypes(this Type _type, string _strName, BindingFlags _eBindingFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 		{
-			FieldInfo result;
 			// Type.GetField does not return private fields declared on base types, so the search
 			// climbs one BaseType per call. The most derived match wins.
-			if ((result = _type.GetField(_strName, _eBindingFlags)) == null)
+			FieldInfo result = _type.GetField(_strName, _eBindingFlags);
+			if (result == null)
 			{
-				if (!(_type.BaseType != null))
+				if (_type.BaseType == null)
 				{
 					return null;
 				}
@@ -104,7 +104,7 @@ namespace WelroRix.Unity
 				// Fields are matched by name and declaring type. This drops the inherited public and
 				// protected fields that GetFields returns again for each derived type, while a derived
 				// field with the same name as a base field is a field of its own and is added too.
-				if (r_liFields.Find((FieldInfo e) => e.Name == arFields[i].Name && e.DeclaringType == arFields[i].DeclaringType) == null)
+				if (r_liFields.Find(e => e.Name == arFields[i].Name && e.DeclaringType == arFields[i].DeclaringType) == null)
 				{
 					r_liFields.Add(arFields[i]);
 				}
