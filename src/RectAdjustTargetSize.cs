@@ -52,22 +52,22 @@ public class RectAdjustTargetSize : MonoBehaviour
 		// target equal to this one is ignored.
 		if (m_rtTarget != null && m_rtTarget != m_rectTransform)
 		{
-			Vector2 size = m_rectTransform.rect.size;
-			Vector2 size2 = m_rtTarget.rect.size;
+			Vector2 v2OwnSize = m_rectTransform.rect.size;
+			Vector2 v2TargetSize = m_rtTarget.rect.size;
 			if (m_bXOffset)
 			{
-				float num = size.x + m_fOffsetX;
-				size2.x = (m_bMinX ? Mathf.Max(m_fMinX, num) : num);
+				float fWidth = v2OwnSize.x + m_fOffsetX;
+				v2TargetSize.x = (m_bMinX ? Mathf.Max(m_fMinX, fWidth) : fWidth);
 			}
 			if (m_bYOffset)
 			{
-				float num2 = size.y + m_fOffsetY;
-				size2.y = (m_bMinY ? Mathf.Max(m_fMinY, num2) : num2);
+				float fHeight = v2OwnSize.y + m_fOffsetY;
+				v2TargetSize.y = (m_bMinY ? Mathf.Max(m_fMinY, fHeight) : fHeight);
 			}
 			// An axis whose flag is off keeps the target's current size. Example: own width 200,
 			// offset -20 and minimum 250 give a width of 250.
-			m_rtTarget.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, size2.x);
-			m_rtTarget.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, size2.y);
+			m_rtTarget.SetSizeWithCurrentAnchors(RectTransform.Axis.Horizontal, v2TargetSize.x);
+			m_rtTarget.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, v2TargetSize.y);
 		}
 	}
 }

@@ -155,10 +155,10 @@ namespace WelroRix.Unity
 			{
 			case ColliderType.Box:
 			{
-				BoxCollider boxCollider2 = gameObject.AddComponent<BoxCollider>();
-				boxCollider2.center = m_v3ColliderCenter;
-				boxCollider2.size = m_v3BoxColliderSize;
-				m_collider = boxCollider2;
+				BoxCollider boxCollider = gameObject.AddComponent<BoxCollider>();
+				boxCollider.center = m_v3ColliderCenter;
+				boxCollider.size = m_v3BoxColliderSize;
+				m_collider = boxCollider;
 				break;
 			}
 			case ColliderType.Sphere:

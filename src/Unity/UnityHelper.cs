@@ -69,14 +69,14 @@ namespace WelroRix.Unity
 		{
 			// Returns the index of the highest set bit. Example: mask 8 (1000) gives 3, and mask 0
 			// gives -1. The uint cast lets layer 31's sign bit shift out like any other bit.
-			int _return = 0;
+			int iBitCount = 0;
 			uint curMask = (uint)_layermask.value;
 			while (curMask > 0)
 			{
 				curMask = curMask >> 1;
-				_return++;
+				iBitCount++;
 			}
-			return _return - 1;
+			return iBitCount - 1;
 		}
 
 		/// <summary>

@@ -103,19 +103,19 @@ namespace WelroRix.Unity.Extensions
         /// <returns>point on the collider's surface that is closest to the input point</returns>
         public static Vector3 ClosestPointOnSurface(this CapsuleCollider collider, Vector3 to)
         {
-            // halfHeightWhenCentered holds the cylinder's full length: height 2 and radius 0.5
+            // The cylinder's length is the height less both hemispheres: height 2 and radius 0.5
             // give 1, so the hemisphere centres sit 0.5 above and below center.
             var tr = collider.transform;
 
             // We work in capsule's local space
-            float halfHeightWhenCentered = collider.height - collider.radius * 2;
+            float cylinderLength = collider.height - collider.radius * 2;
             // The capsule axis is the collider's direction: 0 is local X, 1 is Y, 2 is Z.
             Vector3 up = Vector3.zero;
             up[collider.direction] = 1f;
 
             // note: up is the capsule's axis
-            Vector3 capsuleTop = up * halfHeightWhenCentered * 0.5f;
-            Vector3 capsuleBottom = -up * halfHeightWhenCentered * 0.5f;
+            Vector3 capsuleTop = up * cylinderLength * 0.5f;
+            Vector3 capsuleBottom = -up * cylinderLength * 0.5f;
 
             // Convert input point into local space, relative to the capsule's center
             Vector3 point = tr.InverseTransformPoint(to) - collider.center;
@@ -124,8 +124,8 @@ namespace WelroRix.Unity.Extensions
             Vector3 localPointOnSurface;
             // Inside this band the nearest axis point shares the input's height along the axis;
             // outside it, the nearer hemisphere centre is used.
-            if (fAlongAxis <= (halfHeightWhenCentered * 0.5f) &&
-                fAlongAxis >= (-halfHeightWhenCentered * 0.5f))
+            if (fAlongAxis <= (cylinderLength * 0.5f) &&
+                fAlongAxis >= (-cylinderLength * 0.5f))
             {
                 // The point is within the cylindrical part. Project on the cylinder's skin
                 localPointOnSurface = up * fAlongAxis;
@@ -133,7 +133,7 @@ namespace WelroRix.Unity.Extensions
             else
             {
                 // Top or Bottom sphere
-                localPointOnSurface = fAlongAxis > (halfHeightWhenCentered * 0.5f) ? capsuleTop : capsuleBottom;
+                localPointOnSurface = fAlongAxis > (cylinderLength * 0.5f) ? capsuleTop : capsuleBottom;
             }
 
             // Get the target vector relative to the point we just computed

@@ -7,15 +7,15 @@ namespace WelroRix.Unity.Extensions
     public static class MonoBehaviourExtensions
     {
         /// <summary> Allows us to start a coroutine and store a reference to it. Allows us to check if a coroutine reference is null. </summary>
-        public static void StartCoroutine(this MonoBehaviour _monoBehaviour, ref IEnumerator o_coroField, IEnumerator _coroutine, bool _bStopFirst = true)
+        public static void StartCoroutine(this MonoBehaviour _monoBehaviour, ref IEnumerator r_coroField, IEnumerator _coroutine, bool _bStopFirst = true)
         {
             // With _bStopFirst false, the old coroutine keeps running but the field no longer
             // references it.
             if(_bStopFirst)
-                _monoBehaviour.StopCoroutine(ref o_coroField);
+                _monoBehaviour.StopCoroutine(ref r_coroField);
 
-            o_coroField = _coroutine;
-            _monoBehaviour.StartCoroutine(o_coroField);
+            r_coroField = _coroutine;
+            _monoBehaviour.StartCoroutine(r_coroField);
         }
 
         /// <summary> Stop the coroutine if it exists and clear the reference by setting it to null. </summary>

@@ -20,12 +20,12 @@ namespace WelroRix.Unity.Extensions
 
         public static T Instantiate<T>(T _original, Vector3 _v3Position, Quaternion _qRotation, Scene _scene) where T : Component
         {
-            T go = Object.Instantiate(_original, _v3Position, _qRotation);
+            T copy = Object.Instantiate(_original, _v3Position, _qRotation);
 
             // The copy is created in the active scene and then moved; the target scene must be
             // loaded.
-            SceneManager.MoveGameObjectToScene(go.gameObject, _scene);
-            return go;
+            SceneManager.MoveGameObjectToScene(copy.gameObject, _scene);
+            return copy;
         }
     }
 }

@@ -160,12 +160,12 @@ public static class UnityTransformExtensions
             float curveValue = _animationCurve.Evaluate(normalizedTime);
             // Quaternion.LerpUnclamped normalises its result, so the turn rate is not constant;
             // curve values above 1 extrapolate past the target.
-            Quaternion v3NewRotation = Quaternion.LerpUnclamped(_startRotation, _targetRotation, curveValue);
+            Quaternion qNewRotation = Quaternion.LerpUnclamped(_startRotation, _targetRotation, curveValue);
 
             if (_bLocalPosition)
-                _transform.localRotation = v3NewRotation;
+                _transform.localRotation = qNewRotation;
             else
-                _transform.rotation = v3NewRotation;
+                _transform.rotation = qNewRotation;
 
             fTime += _bUnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime;
             yield return null;
@@ -333,9 +333,9 @@ public static class UnityTransformExtensions
     {
         // Convert through screen space so the two rects can sit under different parents. A null
         // camera suits Screen Space Overlay canvases.
-        Vector2 worldPoint = RectTransformUtility.WorldToScreenPoint(_uiCam, _rtFrom.position);// worldPoint is our position in global space, however this position can be outside the bounds of the nested RT
+        Vector2 screenPoint = RectTransformUtility.WorldToScreenPoint(_uiCam, _rtFrom.position);// screenPoint is our position on the screen, however this position can be outside the bounds of the nested RT
         Vector2 local;
-        RectTransformUtility.ScreenPointToLocalPointInRectangle(_rtTo, worldPoint, _uiCam, out local);
+        RectTransformUtility.ScreenPointToLocalPointInRectangle(_rtTo, screenPoint, _uiCam, out local);
         return local;
     }
 
