@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using WelroRix.Unity.Extensions;
 using Sirenix.OdinInspector;
 using Sirenix.Serialization;
@@ -27,7 +28,7 @@ namespace WelroRix.Unity
 		/// serializer cannot store.
 		/// </summary>
 		[OdinSerialize]
-		private System.Collections.Generic.List<IOrderedInitializable> m_liInitializables;
+		private List<IOrderedInitializable> m_liInitializables;
 
 		private bool m_bOrderedAwakeFinished;
 
@@ -85,7 +86,7 @@ namespace WelroRix.Unity
 				}
 				catch (Exception exception)
 				{
-					UnityEngine.Debug.LogException(exception, this);
+					Debug.LogException(exception, this);
 					DoNextOrderedAwake();
 				}
 			}
@@ -132,7 +133,7 @@ namespace WelroRix.Unity
 			}
 			catch (Exception exception)
 			{
-				UnityEngine.Debug.LogException(exception, this);
+				Debug.LogException(exception, this);
 				DoNextOrderedStart();
 			}
 		}
